@@ -33,9 +33,8 @@ public class AdManager : MonoBehaviour
         CurrentRewardButton = GameObject.Find("RewardedButton");
         // Saved every frame so the countdown survives a restart.
         PlayerPrefs.SetInt("NumForNextAd", NumForNextAd);
-        // Fires only at exactly zero; if MinusOne runs again before an ad is ready, the count goes
-        // negative and this check never matches again.
-        if (NumForNextAd == 0 && Advertisement.IsReady("video"))
+        // Fires at zero or below, so a MinusOne while no ad is ready still leads to the next ad.
+        if (NumForNextAd <= 0 && Advertisement.IsReady("video"))
         {
             Advertisement.Show("video");
             // Resets the countdown so the next interstitial comes after five more MinusOne calls.
