@@ -19,7 +19,11 @@ public abstract class GameTest : IDisposable
         Restart();
     }
 
-    public void Dispose() => File.Delete(prefsFile);
+    public void Dispose()
+    {
+        PlayerPrefs.Save();
+        File.Delete(prefsFile);
+    }
 
     protected void Restart(bool withDeleteAll = false)
     {
