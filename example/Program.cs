@@ -22,9 +22,7 @@ const string Help = @"Commands:
   where OBJECT          its position, rotation and whether it is active
   state                 the saved PlayerPrefs and every label's text";
 
-Engine.Clear(PrefsFile);
-GameScene.Build();
-Engine.Output.Clear();
+StartScene(withDeleteAll: false);
 Console.WriteLine(Help);
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -81,10 +79,7 @@ bool Play(string[] words)
             Engine.SetScreen(int.Parse(words[1]), int.Parse(words[2]));
             return true;
         case "reset":
-            Engine.Clear(PrefsFile);
-            new GameObject("Reset").AddComponent<deleteAll>();
-            GameScene.Build();
-            Engine.Output.Clear();
+            StartScene(withDeleteAll: true);
             return true;
         case "where":
             var found = Find(words[1]);
@@ -99,6 +94,15 @@ bool Play(string[] words)
             return true;
     }
     return false;
+}
+
+// The scene starts on the saved PlayerPrefs; a deleteAll object placed first starts before the rest.
+void StartScene(bool withDeleteAll)
+{
+    Engine.Clear(PrefsFile);
+    if (withDeleteAll) new GameObject("Reset").AddComponent<deleteAll>();
+    GameScene.Build();
+    Engine.Output.Clear();
 }
 
 float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
