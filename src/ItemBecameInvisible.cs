@@ -72,7 +72,13 @@ public class ItemBecameInvisible : MonoBehaviour
 
         {
 
-            GetComponent<HingeJoint2D>().enabled = false;
+            if (GetComponent<HingeJoint2D>() != null)
+
+            {
+
+                GetComponent<HingeJoint2D>().enabled = false;
+
+            }
 
             GetComponent<Rigidbody2D>().gravityScale = 8;
 
@@ -131,13 +137,11 @@ public class ItemBecameInvisible : MonoBehaviour
 
     {
 
-        GameObject GameOverSound = Instantiate(GameOverSFX, transform.position, Quaternion.identity);
-
-
-
         if (!PageManager.GetComponent<PageManager>().GameIsPaused && GameplayManager != null)
 
         {
+
+            GameObject GameOverSound = Instantiate(GameOverSFX, transform.position, Quaternion.identity);
 
             CameraShake.SetBool("ShakeCam", true);
 

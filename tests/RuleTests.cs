@@ -117,7 +117,7 @@ public class RuleTests : GameTest
 
         Find("Item").transform.Rotate(new Vector3(0, 0, 180));
         Frames(180);
-        Assert.Contains("GameOverSFX(Clone) plays", Engine.Output);
+        Assert.DoesNotContain("GameOverSFX(Clone) plays", Engine.Output);
         Assert.False(Run.GameOver);
         Assert.False(Find("GameOverPage").activeSelf);
     }
