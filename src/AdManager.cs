@@ -85,7 +85,7 @@ public class AdManager : MonoBehaviour
         {
             // Coins start at the rewarded button found by name in Update, so that object must
             // exist when the video finishes.
-            GameObject CoinSpawn = Instantiate(CoinOBJ, CurrentRewardButton.transform.position, Quaternion.identity);
+            Instantiate(CoinOBJ, CurrentRewardButton.transform.position, Quaternion.identity);
             yield return new WaitForSeconds(0.1f);
         }
     }

@@ -17,7 +17,7 @@ public class Coin : MonoBehaviour
         CoinManager = GameObject.FindGameObjectWithTag("MainCamera");
         target = GameObject.Find("AllCoin").transform;
         // The effect plays once, at the spawn point.
-        GameObject CoinEffectObj = Instantiate(CoinEffect, this.transform.position, Quaternion.identity);
+        Instantiate(CoinEffect, this.transform.position, Quaternion.identity);
     }
 
     // Update is called once per frame

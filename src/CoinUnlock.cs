@@ -34,7 +34,7 @@ public class CoinUnlock : MonoBehaviour
         // Every item costs 100 coins; the check allows spending down to exactly zero.
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             // Only this method sets Unlocked on Selector directly; the others rely on
             // CustomizeManager setting it in its Update.
             Selector.GetComponent<Selector>().Unlocked = true;
@@ -57,7 +57,7 @@ public class CoinUnlock : MonoBehaviour
     {
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             CustomizeManager.GetComponent<CustomizeManager>().KnifeUnlocked = true;
             CoinManager.GetComponent<CoinManager>().AllCoins -= 100;
             GameObject UnlockEffectObj = Instantiate(UnlockEffect, Selector.transform.position, Quaternion.identity);
@@ -73,7 +73,7 @@ public class CoinUnlock : MonoBehaviour
     {
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             CustomizeManager.GetComponent<CustomizeManager>().WineBottleUnlocked = true;
             CoinManager.GetComponent<CoinManager>().AllCoins -= 100;
             GameObject UnlockEffectObj = Instantiate(UnlockEffect, Selector.transform.position, Quaternion.identity);
@@ -88,7 +88,7 @@ public class CoinUnlock : MonoBehaviour
     {
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             CustomizeManager.GetComponent<CustomizeManager>().TennisRacketUnlocked = true;
             CoinManager.GetComponent<CoinManager>().AllCoins -= 100;
             GameObject UnlockEffectObj = Instantiate(UnlockEffect, Selector.transform.position, Quaternion.identity);
@@ -103,7 +103,7 @@ public class CoinUnlock : MonoBehaviour
     {
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             CustomizeManager.GetComponent<CustomizeManager>().SandwichUnlocked = true;
             CoinManager.GetComponent<CoinManager>().AllCoins -= 100;
             GameObject UnlockEffectObj = Instantiate(UnlockEffect, Selector.transform.position, Quaternion.identity);
@@ -118,7 +118,7 @@ public class CoinUnlock : MonoBehaviour
     {
         if (CoinManager.GetComponent<CoinManager>().AllCoins >= 100)
         {
-            GameObject ItemBuyObj = Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
+            Instantiate(ItemBuy, this.transform.position, Quaternion.identity);
             CustomizeManager.GetComponent<CustomizeManager>().ShakeCupUnlocked = true;
             CoinManager.GetComponent<CoinManager>().AllCoins -= 100;
             GameObject UnlockEffectObj = Instantiate(UnlockEffect, Selector.transform.position, Quaternion.identity);

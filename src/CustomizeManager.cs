@@ -187,7 +187,7 @@ public class CustomizeManager : MonoBehaviour
         // Locked items ignore the tap entirely: no sound, no change.
         if (Broom.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentItem.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = ItemArray[0];
             BroomSelected = true;
             TennisRacketSelected = false;
@@ -211,7 +211,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (BaseballBat.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentItem.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = ItemArray[1];
             BaseballBatSelected = true;
             TennisRacketSelected = false;
@@ -230,7 +230,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (Knife.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentItem.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = ItemArray[2];
             KnifeSelected = true;
             TennisRacketSelected = false;
@@ -252,7 +252,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (WineBottle.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentItem.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = ItemArray[3];
             WineBottleSelected = true;
             TennisRacketSelected = false;
@@ -273,7 +273,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (TennisRacket.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentItem.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = ItemArray[4];
             TennisRacketSelected = true;
             WineBottleSelected = false;
@@ -299,7 +299,7 @@ public class CustomizeManager : MonoBehaviour
         // Selecting a hand clears only the other two hand flags; the held item stays selected.
         if(Kez.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentHand.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = HandArray[0];
             KezSelected = true;
             ShakeCupSelected = false;
@@ -315,7 +315,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (Sandwich.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentHand.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = HandArray[1];
             SandwichSelected = true;
             ShakeCupSelected = false;
@@ -332,7 +332,7 @@ public class CustomizeManager : MonoBehaviour
     {
         if (ShakeCup.GetComponent<Selector>().Unlocked == true)
         {
-            GameObject ItemSelectSFXObj = Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
+            Instantiate(ItemSelectSFX, this.transform.position, Quaternion.identity);
             CurrentHand.GetComponent<SVGImporter.SVGRenderer>().vectorGraphics = HandArray[2];
             ShakeCupSelected = true;
             SandwichSelected = false;

@@ -17,7 +17,7 @@ public class Diamond : MonoBehaviour
        
         DiamondTarget = GameObject.Find("AllDiamond").transform;
         
-        GameObject coinEffectGO = Instantiate(CoinEffect, transform.position, Quaternion.identity);
+        Instantiate(CoinEffect, transform.position, Quaternion.identity);
     }
 
     // Update is called once per frame

@@ -141,7 +141,7 @@ public class ItemBecameInvisible : MonoBehaviour
 
         {
 
-            GameObject GameOverSound = Instantiate(GameOverSFX, transform.position, Quaternion.identity);
+            Instantiate(GameOverSFX, transform.position, Quaternion.identity);
 
             CameraShake.SetBool("ShakeCam", true);
 
@@ -173,7 +173,7 @@ public class ItemBecameInvisible : MonoBehaviour
 
             other.gameObject.SetActive(false);
 
-            GameObject Star = Instantiate(StarPrefab, other.gameObject.transform.position, Quaternion.identity);
+            Instantiate(StarPrefab, other.gameObject.transform.position, Quaternion.identity);
 
 
 
@@ -195,7 +195,7 @@ public class ItemBecameInvisible : MonoBehaviour
 
             other.gameObject.SetActive(false);
 
-            GameObject Star = Instantiate(StarPrefab, other.gameObject.transform.position, Quaternion.identity);
+            Instantiate(StarPrefab, other.gameObject.transform.position, Quaternion.identity);
 
             // With a 5 unit maximum step, a diamond snaps the item up to five units toward the
             // target in one frame.
