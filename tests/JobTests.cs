@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// One short test a job of ../shared/JOBS.md, in its order.
+// One short test for each thing the game does.
 public class JobTests : GameTest
 {
     [Fact]
